@@ -11,6 +11,7 @@ namespace InMemoryDal.Logic
     /// Order rules: each order must reference an existing customer, and deleting an order also
     /// deletes its lines.
     /// </summary>
+    [InMemoryDALAttribute]
     public class OrderLogic
     {
         private OrderItemLogic orderItemLogicCache;

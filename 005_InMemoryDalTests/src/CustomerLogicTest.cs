@@ -1,5 +1,6 @@
 namespace InMemoryDal.Tests
 {
+    using System;
     using Microsoft.VisualStudio.TestTools.UnitTesting;
     using Logic;
     using Entities;
@@ -46,6 +47,39 @@ namespace InMemoryDal.Tests
             // Deleting the customer after the asserts keeps the shared store free of leftovers,
             // but a failed assert skips this cleanup.
             target.DeleteCustomer(actual.Id);
+        }
+
+        [TestMethod()]
+        public void UpdateGetAndDeleteCustomerTest()
+        {
+            CustomerLogic target = new CustomerLogic();
+            Customer customer = target.AddCustomer("Ann", "Lee", "1 Main St");
+
+            Customer updated = target.UpdateCustomer(customer.Id, "Ann", "Ray", "2 Main St", null);
+            Assert.AreEqual("Ray", updated.Lastname);
+            Assert.AreEqual("2 Main St", target.GetById(customer.Id).Address);
+            Assert.IsTrue(target.GetAll().Exists(c => c.Id == customer.Id));
+
+            target.DeleteCustomer(customer.Id);
+            Assert.IsNull(target.GetById(customer.Id));
+        }
+
+        [TestMethod()]
+        public void CustomerRulesTest()
+        {
+            CustomerLogic target = new CustomerLogic();
+            Assert.ThrowsException<ArgumentException>(() => target.AddCustomer(string.Empty, "Lee", "x"));
+            Assert.ThrowsException<ArgumentException>(() => target.AddCustomer("Ann", string.Empty, "x"));
+
+            // A customer with an order is kept.
+            OrderLogic orderLogic = new OrderLogic();
+            Customer customer = target.AddCustomer("Ann", "Lee", "x");
+            Order order = orderLogic.AddOrder(customer.Id);
+            Assert.ThrowsException<ArgumentException>(() => target.DeleteCustomer(customer.Id));
+            Assert.IsNotNull(target.GetById(customer.Id));
+
+            orderLogic.DeleteOrder(order.Id);
+            target.DeleteCustomer(customer.Id);
         }
     }
 }

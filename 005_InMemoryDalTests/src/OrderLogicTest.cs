@@ -1,6 +1,7 @@
 namespace InMemoryDal.Tests
 {
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using Microsoft.VisualStudio.TestTools.UnitTesting;
     using Logic;
@@ -164,6 +165,95 @@ namespace InMemoryDal.Tests
             // The order is fetched again after SaveAllOrder, so the count of 2 checks what was
             // stored, not what was held in memory.
             Assert.AreEqual(2, order2.OrderItems.Count);
+        }
+
+        /// <summary>
+        ///OrderTotal from an order and from its id, then DeleteOrder taking the lines with it
+        ///</summary>
+        [TestMethod()]
+        public void OrderTotalAndDeleteOrderTest()
+        {
+            OrderLogic orderLogic = new OrderLogic();
+            OrderItemLogic orderItemLogic = new OrderItemLogic();
+            CustomerLogic customerLogic = new CustomerLogic();
+            ProductLogic productLogic = new ProductLogic();
+
+            Customer customer = customerLogic.AddCustomer("Mike", "Smith", "First street 23, Boston, MA");
+            Order order = orderLogic.AddOrder(customer.Id);
+            Product product = productLogic.AddProduct("Wizard of Oz", 1, 10.00m);
+            Product product1 = productLogic.AddProduct("Wizard of Boz", 2, 1.50m);
+            OrderItem orderItem1 = orderItemLogic.AddOrderItem(product.Id, order.Id, 12);
+            OrderItem orderItem2 = orderItemLogic.AddOrderItem(product1.Id, order.Id, 2);
+
+            Assert.AreEqual(123.00m, orderLogic.OrderTotal(order.Id));
+            Order withLines = orderLogic.GetByIdWithLines(order.Id);
+            Assert.AreEqual(2, withLines.OrderItems.Count);
+            Assert.AreEqual(123.00m, orderLogic.OrderTotal(withLines));
+
+            orderLogic.DeleteOrder(order.Id);
+            Assert.IsNull(orderLogic.GetById(order.Id));
+            Assert.IsNull(orderItemLogic.GetById(orderItem1.Id));
+            Assert.IsFalse(orderItemLogic.GetAll().Exists(i => i.Id == orderItem2.Id));
+
+            customerLogic.DeleteCustomer(customer.Id);
+            productLogic.DeleteProduct(product.Id, null);
+            productLogic.DeleteProduct(product1.Id, null);
+        }
+
+        /// <summary>
+        ///A test for UpdateOrder, GetByCustomerId and GetAll
+        ///</summary>
+        [TestMethod()]
+        public void UpdateAndFindOrdersTest()
+        {
+            OrderLogic orderLogic = new OrderLogic();
+            CustomerLogic customerLogic = new CustomerLogic();
+            Customer customer = customerLogic.AddCustomer("Mike", "Smith", "First street 23, Boston, MA");
+            Order order = orderLogic.AddOrder(customer.Id);
+
+            DateTime orderDate = new DateTime(2020, 2, 3, 4, 5, 6);
+            orderLogic.UpdateOrder(order.Id, customer.Id, orderDate, null);
+            Assert.AreEqual(orderDate, orderLogic.GetById(order.Id).OrderDate);
+            Assert.AreEqual(order.Id, orderLogic.GetByCustomerId(customer.Id).Single().Id);
+            Assert.IsTrue(orderLogic.GetAll().Exists(o => o.Id == order.Id));
+            Assert.ThrowsException<ArgumentException>(() => orderLogic.UpdateOrder(order.Id, Guid.NewGuid(), orderDate, null));
+
+            orderLogic.DeleteOrder(order.Id);
+            customerLogic.DeleteCustomer(customer.Id);
+        }
+
+        /// <summary>
+        ///SaveAllOrder writes the order and its lines together, or nothing when a line fails
+        ///</summary>
+        [TestMethod()]
+        public void SaveAllOrderWithLinesTest()
+        {
+            OrderLogic orderLogic = new OrderLogic();
+            OrderItemLogic orderItemLogic = new OrderItemLogic();
+            CustomerLogic customerLogic = new CustomerLogic();
+            ProductLogic productLogic = new ProductLogic();
+
+            Customer customer = customerLogic.AddCustomer("Mike", "Smith", "First street 23, Boston, MA");
+            Order order = orderLogic.AddOrder(customer.Id);
+            Product product = productLogic.AddProduct("Wizard of Oz", 1, 10);
+            order.OrderItems.Add(orderItemLogic.NewOrderItem(product.Id, order.Id, 3));
+            order.OrderItems.Add(orderItemLogic.NewOrderItem(product.Id, order.Id, 4));
+            orderLogic.SaveAllOrder(order);
+            Assert.AreEqual(70m, orderLogic.OrderTotal(order.Id));
+
+            // The line without a product fails, so the new date and the first line are dropped.
+            DateTime orderDate = order.OrderDate;
+            order.OrderDate = new DateTime(2001, 1, 1);
+            order.OrderItems = new List<OrderItem>();
+            order.OrderItems.Add(orderItemLogic.NewOrderItem(product.Id, order.Id, 5));
+            order.OrderItems.Add(new OrderItem { Id = Guid.NewGuid(), Quantity = 1, ContainingOrder = order });
+            Assert.ThrowsException<NullReferenceException>(() => orderLogic.SaveAllOrder(order));
+            Assert.AreEqual(orderDate, orderLogic.GetById(order.Id).OrderDate);
+            Assert.AreEqual(2, orderItemLogic.GetByOrderId(order.Id).Count);
+
+            orderLogic.DeleteOrder(order.Id);
+            customerLogic.DeleteCustomer(customer.Id);
+            productLogic.DeleteProduct(product.Id, null);
         }
     }
 }
