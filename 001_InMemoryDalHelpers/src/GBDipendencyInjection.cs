@@ -23,7 +23,7 @@ namespace InMemoryDal.Helpers
             }
             else
             {
-                return new SqlOrdersSession("Server=dbhost.example\\SQLEXPRESS;Database=SalesDB; Trusted_Connection=yes;");
+                return new SqlOrdersSession(Environment.GetEnvironmentVariable("SALESDB_CONNECTION") ?? "Server=dbhost.example\\SQLEXPRESS;Database=SalesDB; Trusted_Connection=yes;");
             }
         }
     }

@@ -1,0 +1,6 @@
+-- The SalesDB schema that SqlOrderDAL reads and writes.
+CREATE TABLE Orders (
+    Id uniqueidentifier NOT NULL PRIMARY KEY,
+    IdCustomer uniqueidentifier NOT NULL,
+    OrderDate datetime NOT NULL
+);
