@@ -8,7 +8,7 @@ port=${SALESDB_PORT:-14330}
 dotnet build -nologo -v q "$root/stubs/SqlServer/SqlServer.csproj" >/dev/null
 dotnet "$root/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" "$port" "$root/006_InMemoryDal/src/SqlData/SalesDB.sql" &
 server=$!
-trap 'kill $server 2>/dev/null || true' EXIT
+trap 'kill $server 2>/dev/null; wait $server 2>/dev/null || true' EXIT
 for i in $(seq 100); do
   (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break
   sleep 0.2
