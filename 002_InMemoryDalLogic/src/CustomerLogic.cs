@@ -82,8 +82,9 @@ namespace InMemoryDal.Logic
             // Any order at all blocks deletion, whatever its lines or date.
             if (orders.Count > 0)
                 throw new ArgumentException("Can't delete customer, it has orders.");
-            // A missing id gives null here, which is then handed to Delete.
             Customer customer = GetById(id);
+            if (customer == null)
+                throw new ArgumentException("Customer not found.");
             Delete(customer);
             logger.Trace(customer.ToString());
         }

@@ -99,8 +99,9 @@ namespace InMemoryDal.Logic
 
         public void DeleteOrderItem(Guid id, byte[] versione)
         {
-            // An unknown id gives null, which is then passed to Delete.
             OrderItem orderItem = GetById(id);
+            if (orderItem == null)
+                throw new ArgumentException("Order item not found.");
             Delete(orderItem);
             // Logs only the id, because the line has been deleted by this point.
             logger.Trace(id.ToString());

@@ -86,6 +86,8 @@ namespace InMemoryDal.Logic
             // Lines must be loaded first, because Delete removes them inside the same transaction
             // as the order.
             Order order = GetByIdWithLines(id);
+            if (order == null)
+                throw new ArgumentException("Order not found.");
             Delete(order);
         }
 
@@ -103,9 +105,9 @@ namespace InMemoryDal.Logic
 
         public decimal OrderTotal(Guid orderId)
         {
-            // A missing id gives a null order here, and OrderTotal then fails when reading its
-            // lines.
             Order order = this.GetByIdWithLines(orderId);
+            if (order == null)
+                throw new ArgumentException("Order not found.");
             return OrderTotal(order);
         }
         

@@ -71,8 +71,9 @@ namespace InMemoryDal.Logic
 
         public void DeleteProduct(Guid id, byte[] versione)
         {
-            // If no product has this id, GetById yields null and that null is passed on to Delete.
             Product product = GetById(id);
+            if (product == null)
+                throw new ArgumentException("Product not found.");
             Delete(product);
             logger.Trace(product.ToString());
         }

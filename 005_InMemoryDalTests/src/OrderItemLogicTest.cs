@@ -53,6 +53,7 @@ namespace InMemoryDal.Tests
             ArgumentException noOrder = Assert.ThrowsException<ArgumentException>(() => orderItemLogic.AddOrderItem(product.Id, Guid.NewGuid(), 1));
             Assert.AreEqual("Order not found.", noOrder.Message);
             Assert.AreEqual(0, orderItemLogic.GetByOrderId(order.Id).Count);
+            Assert.ThrowsException<ArgumentException>(() => orderItemLogic.DeleteOrderItem(Guid.NewGuid(), null));
 
             orderLogic.DeleteOrder(order.Id);
             customerLogic.DeleteCustomer(customer.Id);

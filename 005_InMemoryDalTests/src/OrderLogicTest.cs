@@ -194,6 +194,7 @@ namespace InMemoryDal.Tests
             Assert.IsNull(orderLogic.GetById(order.Id));
             Assert.IsNull(orderItemLogic.GetById(orderItem1.Id));
             Assert.IsFalse(orderItemLogic.GetAll().Exists(i => i.Id == orderItem2.Id));
+            Assert.ThrowsException<ArgumentException>(() => orderLogic.DeleteOrder(order.Id));
 
             customerLogic.DeleteCustomer(customer.Id);
             productLogic.DeleteProduct(product.Id, null);

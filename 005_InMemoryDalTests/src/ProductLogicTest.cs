@@ -36,6 +36,7 @@ namespace InMemoryDal.Tests
             Assert.ThrowsException<ArgumentException>(() => target.UpdateProduct(product.Id, "Lamp", 7, -1m, null));
             Assert.AreEqual(1m, target.GetById(product.Id).Price);
             target.DeleteProduct(product.Id, null);
+            Assert.ThrowsException<ArgumentException>(() => target.DeleteProduct(product.Id, null));
         }
     }
 }

@@ -64,6 +64,23 @@ namespace InMemoryDal.Tests
         }
 
         [TestMethod()]
+        public void SearchThenSaveInOneSessionTest()
+        {
+            Order order = ReadOrder(Guid.NewGuid(), Guid.NewGuid(), new DateTime(2024, 3, 4));
+            using (IOrdersSession session = GBDipendencyInjection.GetSession())
+            {
+                Assert.AreEqual(0, session.DbOrders.Search(order.Id, Guid.Empty, null, ReadOrder).Count);
+                var tran = session.BeginTransaction();
+                session.Save(order);
+                // Inside the transaction the search sees the uncommitted row.
+                Assert.AreEqual(1, session.DbOrders.Search(order.Id, Guid.Empty, null, ReadOrder).Count);
+                session.Delete(order);
+                tran.Commit();
+            }
+            Assert.AreEqual(0, Search(order.Id, Guid.Empty, null).Count);
+        }
+
+        [TestMethod()]
         public void UncommittedSaveIsRolledBackTest()
         {
             Order order = ReadOrder(Guid.NewGuid(), Guid.NewGuid(), new DateTime(2024, 1, 2));

@@ -58,7 +58,7 @@ namespace InMemoryDal.SqlData
             if (idCustomer != Guid.Empty) { query.Append(" AND (IdCustomer = @IdCustomer)"); }
             if (orderDate.HasValue) { query.Append(" AND (OrderDate = @OrderDate)"); }
 
-            SqlCommand sqlComm = new SqlCommand(query.ToString(), _sqlConnection);
+            SqlCommand sqlComm = new SqlCommand(query.ToString(), _sqlConnection, _sqlTransaction);
 
             try
             {
@@ -68,7 +68,7 @@ namespace InMemoryDal.SqlData
                 if (idCustomer != Guid.Empty) { sqlComm.Parameters.Add("@IdCustomer", SqlDbType.UniqueIdentifier).Value = idCustomer; }
                 if (orderDate.HasValue) { sqlComm.Parameters.Add("@OrderDate", SqlDbType.DateTime).Value = orderDate; }
 
-                using (SqlDataReader dr = sqlComm.ExecuteReader(CommandBehavior.CloseConnection)) 
+                using (SqlDataReader dr = sqlComm.ExecuteReader())
                 {
                     while (dr.Read())
                     {

@@ -41,13 +41,14 @@ namespace InMemoryDal.SqlData
         }
 
         /// <summary>
-        /// Call this before the first DbOrders access: the order DAL copies the transaction when it
-        /// is created and never sees a later one.
+        /// The order DAL copies the transaction when it is created, so the next DbOrders access
+        /// creates it again with this one.
         /// </summary>
         public IDbTransaction BeginTransaction()
         {
           IDbTransaction transaction = _sqlConnection.BeginTransaction();
           _sqlTransaction = transaction as SqlTransaction;
+          _dbOrders = null;
 
           return transaction;
         }
@@ -77,8 +78,8 @@ namespace InMemoryDal.SqlData
         {
             get
             {
-                // Created lazily once and then reused, so it keeps the transaction that was
-                // current at first access.
+                // Created lazily and reused until the next BeginTransaction, so it keeps the
+                // transaction that was current at first access.
                 if (_dbOrders == null) _dbOrders = new SqlOrderDAL(_sqlConnection, _sqlTransaction);
                 return _dbOrders;
             }
