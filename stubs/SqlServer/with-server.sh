@@ -6,7 +6,7 @@ set -euo pipefail
 root=$(cd "$(dirname "$0")/../.." && pwd)
 port=${SALESDB_PORT:-14330}
 dotnet build -nologo -v q "$root/stubs/SqlServer/SqlServer.csproj" >/dev/null
-dotnet "$root/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" "$port" "$root/006_InMemoryDal/src/SqlData/SalesDB.sql" &
+dotnet "$root/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" "$port" "$root/InMemoryDal/SqlData/SalesDB.sql" &
 server=$!
 trap 'kill $server 2>/dev/null; wait $server 2>/dev/null || true' EXIT
 for i in $(seq 100); do
