@@ -77,8 +77,8 @@ namespace InMemoryDal.Logic
         {
             // The order check must run before the delete: a customer is removed only when no order
             // references it.
-            OrderLogic orderLogicCache = new OrderLogic();
-            List<Order> orders = orderLogicCache.GetByCustomerId(id);
+            OrderLogic orderLogic = new OrderLogic();
+            List<Order> orders = orderLogic.GetByCustomerId(id);
             // Any order at all blocks deletion, whatever its lines or date.
             if (orders.Count > 0)
                 throw new ArgumentException("Can't delete customer, it has orders.");

@@ -41,8 +41,8 @@ namespace InMemoryDal.Logic
         public Order CreateOrder(Guid id, Guid idCustomer, DateTime orderDate)
         {
             Order order = new Order();
-            CustomerLogic customerLogicCache = new CustomerLogic();
-            Customer customer = customerLogicCache.GetById(idCustomer);
+            CustomerLogic customerLogic = new CustomerLogic();
+            Customer customer = customerLogic.GetById(idCustomer);
             if (customer == null)
             {
                 throw new ArgumentException("Customer not found.");
