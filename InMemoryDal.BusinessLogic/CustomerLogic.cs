@@ -58,8 +58,7 @@ namespace InMemoryDal.Logic
             Customer customer = NewCustomer(firstname, lastname, address);
             Save(customer);
             logger.Trace(customer.ToString());
-            customer = GetById(customer.Id);
-            return customer;
+            return GetById(customer.Id);
         }
 
         public Customer UpdateCustomer(Guid id, string firstname, string lastname, string address, byte[] versione)

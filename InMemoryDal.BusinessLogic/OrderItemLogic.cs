@@ -75,8 +75,7 @@ namespace InMemoryDal.Logic
 
         public OrderItem NewOrderItem(Guid idProduct, Guid idContainingOrder, int quantity)
         {
-            OrderItem orderItem = CreateOrderItem(Guid.NewGuid(), idProduct, idContainingOrder, quantity);
-            return orderItem;
+            return CreateOrderItem(Guid.NewGuid(), idProduct, idContainingOrder, quantity);
         }
 
         public OrderItem AddOrderItem(Guid idProduct, Guid idContainingOrder, int quantity)
@@ -84,8 +83,7 @@ namespace InMemoryDal.Logic
             OrderItem orderItem = NewOrderItem(idProduct, idContainingOrder, quantity);
             Save(orderItem);
             logger.Trace(orderItem.ToString());
-            orderItem = GetById(orderItem.Id);
-            return orderItem;
+            return GetById(orderItem.Id);
         }
 
         public OrderItem UpdateOrderItem(Guid id, Guid idProduct, Guid idContainingOrder, int quantity, byte[] versione)

@@ -59,8 +59,7 @@ namespace InMemoryDal.Logic
 
         public Order NewOrder(Guid idCustomer, DateTime orderDate)
         {
-            Order order = CreateOrder(Guid.NewGuid(), idCustomer, orderDate);
-            return order;
+            return CreateOrder(Guid.NewGuid(), idCustomer, orderDate);
         }
 
         public Order AddOrder(Guid idCustomer)
@@ -68,8 +67,7 @@ namespace InMemoryDal.Logic
             // The order date is the local time of creation.
             Order order = NewOrder(idCustomer, DateTime.Now);
             Save(order);
-            order = GetById(order.Id);
-            return order;
+            return GetById(order.Id);
         }
 
         public Order UpdateOrder(Guid id, Guid idCustomer, DateTime orderDate, byte[] versione)

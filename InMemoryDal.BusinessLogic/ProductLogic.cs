@@ -45,8 +45,7 @@ namespace InMemoryDal.Logic
 
         public Product NewProduct(string name, int sKU, decimal price)
         {
-            Product product = CreateProduct(Guid.NewGuid(), name, sKU, price);
-            return product;
+            return CreateProduct(Guid.NewGuid(), name, sKU, price);
         }
 
         public Product AddProduct(string name, int sKU, decimal price)
@@ -55,8 +54,7 @@ namespace InMemoryDal.Logic
             Save(product);
             logger.Trace(product.ToString());
             // Returns the row as read back from the store rather than the instance just built.
-            product = GetById(product.Id);
-            return product;
+            return GetById(product.Id);
         }
 
         public Product UpdateProduct(Guid id, string name, int sKU, decimal price, byte[] versione)

@@ -43,7 +43,7 @@ namespace InMemoryDal.Entities
         {
             // Throws when Product is null; a quantity of 3 at price 2.50 gives 7.50, and a
             // negative quantity gives a negative total.
-            get { return (decimal)quantity * product.Price; }
+            get { return quantity * product.Price; }
         }
     }
 }

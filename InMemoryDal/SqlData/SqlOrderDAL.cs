@@ -83,8 +83,7 @@ namespace InMemoryDal.SqlData
             {
                 // Any failure, including one thrown by the adapter, surfaces as
                 // ApplicationException with the original as inner exception.
-                ApplicationException exc = new ApplicationException("An error occurred performing the search query on Orders", ex);
-                throw exc;
+                throw new ApplicationException("An error occurred performing the search query on Orders", ex);
             }
 
             return orders;
@@ -96,13 +95,9 @@ namespace InMemoryDal.SqlData
         /// </summary>
         public void Save(Order order)
         {
-            SqlCommand sqlComm = new SqlCommand();
-
-            int count = 0;
-
-            sqlComm = CheckExistenceCommand(_sqlConnection, _sqlTransaction, order.Id);
+            SqlCommand sqlComm = CheckExistenceCommand(_sqlConnection, _sqlTransaction, order.Id);
             // SQL Server returns count(*) as int, so the unboxing cast matches the scalar type.
-            count = (int)sqlComm.ExecuteScalar();
+            int count = (int)sqlComm.ExecuteScalar();
 
             if (count == 0)
             {
@@ -118,9 +113,7 @@ namespace InMemoryDal.SqlData
 
         public void Delete(Order order)
         {
-            SqlCommand sqlComm = new SqlCommand();
-
-            sqlComm = DeleteCommand(_sqlConnection, _sqlTransaction, order);
+            SqlCommand sqlComm = DeleteCommand(_sqlConnection, _sqlTransaction, order);
             sqlComm.ExecuteNonQuery();
         }
 

@@ -35,8 +35,7 @@ namespace InMemoryDal.SqlData
           {
             // Open failures are wrapped so callers get ApplicationException with the driver error
             // inside.
-            ApplicationException exc = new ApplicationException("Db connection error.", ex);
-            throw exc;
+            throw new ApplicationException("Db connection error.", ex);
           }
         }
 
@@ -46,16 +45,15 @@ namespace InMemoryDal.SqlData
         /// </summary>
         public IDbTransaction BeginTransaction()
         {
-          IDbTransaction transaction = _sqlConnection.BeginTransaction();
-          _sqlTransaction = transaction as SqlTransaction;
+          _sqlTransaction = _sqlConnection.BeginTransaction();
           _dbOrders = null;
 
-          return transaction;
+          return _sqlTransaction;
         }
 
         #region DbCustomers
 
-        public InMemoryDal.Interfaces.ICustomerDAL DbCustomers
+        public ICustomerDAL DbCustomers
         {
             get { throw new NotImplementedException(); }
         }
